@@ -11,41 +11,42 @@ public class VirtualJoystick : MonoBehaviour {
 		rectTransform = this.GetComponent<RectTransform>();
 	}
 
-	/* Offset of the first touch from the centre over the radius, each axis from -1 to 1;
-	 * zero when no touch is on the joystick. */
-	private Vector2 Tilt()
-	{
+	/* Follows the first touch every frame, paused or not. */
+	void Update () {
 		if (Input.touchCount == 0)
 		{
 			isTouching = false;
-			return Vector2.zero;
 		}
-		Touch touch = Input.GetTouch (0);
-		Vector2 offset = (touch.position - rectTransform.anchoredPosition) / radius;
-		if (touch.phase == TouchPhase.Began)
+		else if (Input.GetTouch (0).phase == TouchPhase.Began)
 		{
-			isTouching = offset.magnitude <= 1f;
+			isTouching = Offset ().magnitude <= 1f;
 		}
-		else if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
+		else if (Input.GetTouch (0).phase == TouchPhase.Ended || Input.GetTouch (0).phase == TouchPhase.Canceled)
 		{
 			isTouching = false;
 		}
-		return isTouching ? new Vector2 (Mathf.Clamp (offset.x, -1f, 1f), Mathf.Clamp (offset.y, -1f, 1f)) : Vector2.zero;
 	}
 
+	/* Offset of the first touch from the centre, over the radius. */
+	private Vector2 Offset()
+	{
+		return (Input.GetTouch (0).position - rectTransform.anchoredPosition) / radius;
+	}
+
+	/* From -1 (left) to 1 (right); 0 when no touch is on the joystick. */
 	public float Horizontal()
 	{
-		return Tilt ().x;
+		return isTouchingJoystick () ? Mathf.Clamp (Offset ().x, -1f, 1f) : 0f;
 	}
 
+	/* From -1 (down) to 1 (up); 0 when no touch is on the joystick. */
 	public float Vertical()
 	{
-		return Tilt ().y;
+		return isTouchingJoystick () ? Mathf.Clamp (Offset ().y, -1f, 1f) : 0f;
 	}
 
 	public bool isTouchingJoystick()
 	{
-		Tilt ();
-		return isTouching;
+		return isTouching && Input.touchCount > 0;
 	}
 }
