@@ -9,15 +9,13 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-static class Program
+public static class Program
 {
-    static bool touching;
     static string shownTime;
 
     static void Main(string[] args)
     {
-        Engine.SceneBuilder = Scenes.Build;
-        Engine.LoadScene(args.Length > 0 ? args[0] : "Level1");
+        Load(args.Length > 0 ? args[0] : "Level1");
         string line;
         while (InLevel() && (line = Console.ReadLine()) != null)
         {
@@ -38,16 +36,25 @@ static class Program
         Console.WriteLine("shows: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<SpriteRenderer>().Select(s => s.gameObject.name)));
     }
 
+    // Lays out the scene and runs its first frame, before any input: the screen as first shown.
+    public static void Load(string scene)
+    {
+        Engine.SceneBuilder ??= Scenes.Build;
+        Engine.LoadScene(scene);
+        Engine.Frame();
+    }
+
     static bool InLevel() => GameObject.FindGameObjectWithTag("GameManager") != null;
 
     // Holds the joystick at the tilt for that long: a touch that begins at its centre and
     // moves to centre + tilt * radius; a zero tilt lifts the finger.
-    static void Hold(Vector2 tilt, float seconds)
+    public static void Hold(Vector2 tilt, float seconds)
     {
         for (int frame = 0; frame < Math.Round(seconds / Time.fixedDeltaTime) && InLevel(); frame++)
         {
             GameObject joystick = GameObject.Find("Joystick");
             Vector2 centre = joystick.GetComponent<RectTransform>().anchoredPosition;
+            bool touching = Engine.touches.Any(t => t.phase != TouchPhase.Ended);
             Engine.touches.Clear();
             if (tilt != Vector2.zero)
             {
@@ -55,7 +62,6 @@ static class Program
                 Engine.touches.Add(new Touch { position = at, phase = touching ? TouchPhase.Moved : TouchPhase.Began });
             }
             else if (touching) Engine.touches.Add(new Touch { position = centre, phase = TouchPhase.Ended });
-            touching = tilt != Vector2.zero;
             Engine.Frame();
             if (InLevel()) Status();
         }
