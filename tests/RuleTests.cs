@@ -14,12 +14,19 @@ public class RuleTests : GameTest
         foreach (string word in new[] { "Actionwordspecial1", "Actionwordspecial2", "Actionwordspecial3", "Combo10" })
             Assert.NotNull(GameObject.Find(word + "(Clone)"));
         Program.Hold(Vector2.zero, 2.1f);
-        dumpster.StartCoroutine("Combo");
+        Dump();
         Program.Hold(Vector2.zero, 1.5f);
-        dumpster.StartCoroutine("Combo");
+        Dump();
         Program.Hold(Vector2.zero, 1f);
-        dumpster.StartCoroutine("Combo");
-        Assert.Equal(650 + 10 + 20 + 10, Game.PlayerScore);
+        Dump();
+        Assert.Equal(650 + 10 + 20 + 30, Game.PlayerScore);
+    }
+
+    static void Dump()
+    {
+        Move(Debris[0], Player.position);
+        Move(GameObject.Find("Dumpster"), Player.position);
+        Move(GameObject.Find("Dumpster"), new Vector2(20f, -20f));
     }
 
     [Fact]

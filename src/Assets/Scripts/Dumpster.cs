@@ -69,6 +69,7 @@ public class Dumpster : MonoBehaviour
                 DebrisHolder.DecrementDebrisCount();
                 DebrisHolder.AddCircleColliderRadiusBy(
                     -collidedWith.gameObject.GetComponent<CircleCollider2D>().radius);
+                StopCoroutine("Combo");
                 StartCoroutine("Combo");
                 Destroy(collidedWith.gameObject);
             }
@@ -147,7 +148,6 @@ public class Dumpster : MonoBehaviour
     }
     private IEnumerator Combo()
     {
-        StopCoroutine("ComboFunction");
         int PointComboCapped;
         if (PointCombo <= 10)
         {
