@@ -85,6 +85,8 @@ public class JobTests : GameTest
         Move(GameObject.Find("MagnetPowerup"), new Vector2(40f, 40f));
         Engine.Frame();
         Assert.Null(GameObject.Find("Magnet Powerup"));
+        Move(GameObject.Find("MagnetPowerup"), Player.position);
+        Assert.Equal(-150f, GameObject.Find("Magnet Powerup").GetComponent<PointEffector2D>().forceMagnitude);
     }
 
     [Fact]

@@ -49,6 +49,9 @@ public class MagnetPowerup : Powerup
     {
         // destroys the magnet gameObject
         Destroy( magnet );
+
+        // changes the force of the magnet back to repelling (default)
+        magnetStrength = Mathf.Abs( magnetStrength );
     }
 
     // instantiates the magnet powerup
