@@ -253,6 +253,7 @@ public class JobTests : GameTest
             new GameObject("Shot").transform.parent = null;
             Shot<Projectile>("Projectile", 0f).transform.parent = GameObject.Find("Shot").transform;
             GameObject.Find("Projectile").AddComponent<Animator>();
+            Shot<Projectile>("Stray", 10f);
             new GameObject("Target").AddComponent<CircleCollider2D>().transform.position = new Vector2(3f, 0f);
         });
         Run(0.04f);
@@ -262,6 +263,8 @@ public class JobTests : GameTest
         Assert.NotNull(GameObject.Find("Shot"));
         Run(0.14f);
         Assert.Null(GameObject.Find("Shot"));
+        Run(3.8f);
+        Assert.Null(GameObject.Find("Stray"));
     }
 
     static T Shot<T>(string name, float y) where T : MonoBehaviour, new()

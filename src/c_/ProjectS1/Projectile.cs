@@ -23,6 +23,7 @@ public class Projectile : MonoBehaviour {
 	void Start () {
 		anim = GetComponent<Animator> ();
 		rb = GetComponent<Rigidbody2D> ();
+		StartCoroutine( "WaitThenDestroy" );
 	}
 	
 	// Update is called once per frame
