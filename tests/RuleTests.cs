@@ -38,6 +38,7 @@ public class RuleTests : GameTest
             Game.DebrisToCollect = left;
             Game.CheckAndUpdateHighScore();
             Assert.Equal(stars, PlayerPrefs.GetInt("ResultNumStars"));
+            Assert.Equal(stars, PlayerPrefs.GetInt("Level1StarPref"));
         }
         PlayerPrefs.SetInt("Level2ScorePref", 50);
         Load("Level2");

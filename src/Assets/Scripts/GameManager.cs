@@ -396,6 +396,9 @@ public class GameManager : MonoBehaviour
 		Scene CurrentScene = SceneManager.GetActiveScene();
 		string SceneName = CurrentScene.name;
 
+		// Update the win menu Star display based on the current level star
+		UpdateResultStars();
+
 		// If loaded Level = Level1
 		if (SceneName == "Level1")
 		{
@@ -473,9 +476,6 @@ public class GameManager : MonoBehaviour
 			// Set/Save Last Score Attempt
 			PlayerPrefs.SetInt("Level3Score", PlayerScore);
 		}
-
-		// Update the win menu Star display based on the current level star
-		UpdateResultStars();
 	}
 
 	// Updates Win/LoseMenu
