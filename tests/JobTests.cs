@@ -193,6 +193,9 @@ public class JobTests : GameTest
         Assert.Equal("High Score\n 120", Find<Text>("HighScoreText").text);
         Assert.Equal(new[] { "Star1", "Star2" }, Object.FindObjectsOfType<SpriteRenderer>().Select(s => s.gameObject.name));
         Assert.Equal(2, PlayerPrefs.GetInt("Level2StarPref"));
+        PlayerPrefs.SetInt("ResultNumStars", 1);
+        Load("Win_Screen2");
+        Assert.Equal(2, PlayerPrefs.GetInt("Level2StarPref"));
 
         PlayerPrefs.SetInt("Level3Score", 30);
         Load("Lose_Screen3");

@@ -142,8 +142,11 @@ public class MenuManager : MonoBehaviour
 			// number of stars
 			int resultStars =  PlayerPrefs.GetInt("ResultNumStars");
 				
-			// Sets high score stars/ number of stars player earned
-			PlayerPrefs.SetInt("Level1StarPref", resultStars);
+			// Sets high score stars/ number of stars player earned, if higher
+			if (resultStars > PlayerPrefs.GetInt("Level1StarPref"))
+			{
+				PlayerPrefs.SetInt("Level1StarPref", resultStars);
+			}
 		}
 
 		else if(SceneName == "Win_Screen2")
@@ -157,8 +160,11 @@ public class MenuManager : MonoBehaviour
 			// number of stars
 			int resultStars =  PlayerPrefs.GetInt("ResultNumStars");
 				
-			// Sets high score stars/ number of stars player earned
-			PlayerPrefs.SetInt("Level2StarPref", resultStars);
+			// Sets high score stars/ number of stars player earned, if higher
+			if (resultStars > PlayerPrefs.GetInt("Level2StarPref"))
+			{
+				PlayerPrefs.SetInt("Level2StarPref", resultStars);
+			}
 		}
 
 		else if(SceneName == "Win_Screen3")
@@ -172,8 +178,11 @@ public class MenuManager : MonoBehaviour
 			// number of stars
 			int resultStars =  PlayerPrefs.GetInt("ResultNumStars");
 				
-			// Sets high score stars/ number of stars player earned
-			PlayerPrefs.SetInt("Level3StarPref", resultStars);
+			// Sets high score stars/ number of stars player earned, if higher
+			if (resultStars > PlayerPrefs.GetInt("Level3StarPref"))
+			{
+				PlayerPrefs.SetInt("Level3StarPref", resultStars);
+			}
 		}
 	}
 
