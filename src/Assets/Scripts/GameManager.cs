@@ -108,7 +108,7 @@ public class GameManager : MonoBehaviour
 	{
 		debrisInScene = GameObject.FindGameObjectsWithTag ("Debris");
 		debrisExistNum =  debrisInScene.Length;
-		StartingDebrisNum = (float)debrisExistNum;
+		StartingDebrisNum = debrisExistNum;
 		DebrisToCollect = debrisExistNum;
 		PlayerPrefs.SetInt("ResultNumStars", 0);
 	}

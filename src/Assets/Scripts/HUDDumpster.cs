@@ -82,7 +82,7 @@ public class HUDDumpster : MonoBehaviour
         else
         {
         // percentage of debris to collect 
-        double percentage = ( double )debrisRemaining / startingNumDebris;
+        double percentage = debrisRemaining / startingNumDebris;
 
 		// if percentage is 0, display 100%
         if ( percentage <= 0 && ( playCount == 9 ))
