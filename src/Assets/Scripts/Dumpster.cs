@@ -45,17 +45,13 @@ public class Dumpster : MonoBehaviour
     void Start()
     {
         audioSource = GetComponentInParent<AudioSource>();
-        float x = transform.position.x;
-        float y = transform.position.y;
-        dumpsterLocation = new Vector2(x, y);
+        dumpsterLocation = transform.position;
     }
 
     //Dumpster collides with inventory-debris, collecting it and spawning randomized actionword
     void OnCollisionEnter2D(Collision2D collidedWith)
     {
-        float x = collidedWith.transform.position.x;
-        float y = collidedWith.transform.position.y;
-        location = new Vector2(x, y);
+        location = collidedWith.transform.position;
         if (collidedWith.gameObject.tag == "Debris")
         {
             //Check if debris is held by player
@@ -216,9 +212,7 @@ public class Dumpster : MonoBehaviour
     {
         int RandomNumberX = Random.Range(-2, 2);
         int RandomNumberY = Random.Range(-2, 2);
-        float dumpsterX = transform.position.x;
-        float dumpsterY = transform.position.y;
-        spawnLocation = new Vector2(dumpsterX + RandomNumberX, dumpsterY + RandomNumberY);
+        spawnLocation = new Vector2(transform.position.x + RandomNumberX, transform.position.y + RandomNumberY);
         var temp = Instantiate(Actionword1, spawnLocation, Quaternion.identity);
         yield return new WaitForSeconds(0.15f);
         //animate here
@@ -245,9 +239,7 @@ public class Dumpster : MonoBehaviour
     {
         int RandomNumberX = Random.Range(-2, 2);
         int RandomNumberY = Random.Range(-2, 2);
-        float dumpsterX = transform.position.x;
-        float dumpsterY = transform.position.y;
-        spawnLocation = new Vector2(dumpsterX + RandomNumberX, dumpsterY + RandomNumberY);
+        spawnLocation = new Vector2(transform.position.x + RandomNumberX, transform.position.y + RandomNumberY);
         var temp = Instantiate(Actionword2, spawnLocation, Quaternion.identity);
         yield return new WaitForSeconds(0.15f);
         //animate here
@@ -274,9 +266,7 @@ public class Dumpster : MonoBehaviour
     {
         int RandomNumberX = Random.Range(-2, 2);
         int RandomNumberY = Random.Range(-2, 2);
-        float dumpsterX = transform.position.x;
-        float dumpsterY = transform.position.y;
-        spawnLocation = new Vector2(dumpsterX + RandomNumberX, dumpsterY + RandomNumberY);
+        spawnLocation = new Vector2(transform.position.x + RandomNumberX, transform.position.y + RandomNumberY);
         var temp = Instantiate(Actionword3, spawnLocation, Quaternion.identity);
         yield return new WaitForSeconds(0.15f);
         //animate here
@@ -303,9 +293,7 @@ public class Dumpster : MonoBehaviour
     {
         int RandomNumberX = Random.Range(-2, 2);
         int RandomNumberY = Random.Range(-2, 2);
-        float dumpsterX = transform.position.x;
-        float dumpsterY = transform.position.y;
-        spawnLocation = new Vector2(dumpsterX + RandomNumberX, dumpsterY + RandomNumberY);
+        spawnLocation = new Vector2(transform.position.x + RandomNumberX, transform.position.y + RandomNumberY);
         var temp = Instantiate(Actionword4, spawnLocation, Quaternion.identity);
         yield return new WaitForSeconds(0.15f);
         //animate here
@@ -332,9 +320,7 @@ public class Dumpster : MonoBehaviour
     {
         int RandomNumberX = Random.Range(-2, 2);
         int RandomNumberY = Random.Range(-2, 2);
-        float dumpsterX = transform.position.x;
-        float dumpsterY = transform.position.y;
-        spawnLocation = new Vector2(dumpsterX + RandomNumberX, dumpsterY + RandomNumberY);
+        spawnLocation = new Vector2(transform.position.x + RandomNumberX, transform.position.y + RandomNumberY);
         var temp = Instantiate(Actionword5, spawnLocation, Quaternion.identity);
         yield return new WaitForSeconds(0.15f);
         //animate here
@@ -361,9 +347,7 @@ public class Dumpster : MonoBehaviour
     {
         int RandomNumberX = Random.Range(-2, 2);
         int RandomNumberY = Random.Range(-2, 2);
-        float dumpsterX = transform.position.x;
-        float dumpsterY = transform.position.y;
-        spawnLocation = new Vector2(dumpsterX + RandomNumberX, dumpsterY + RandomNumberY);
+        spawnLocation = new Vector2(transform.position.x + RandomNumberX, transform.position.y + RandomNumberY);
         var temp = Instantiate(Actionword6, spawnLocation, Quaternion.identity);
         yield return new WaitForSeconds(0.15f);
         //animate here
@@ -390,9 +374,7 @@ public class Dumpster : MonoBehaviour
     {
         int RandomNumberX = Random.Range(-2, 2);
         int RandomNumberY = Random.Range(-2, 2);
-        float dumpsterX = transform.position.x;
-        float dumpsterY = transform.position.y;
-        spawnLocation = new Vector2(dumpsterX + RandomNumberX, dumpsterY + RandomNumberY);
+        spawnLocation = new Vector2(transform.position.x + RandomNumberX, transform.position.y + RandomNumberY);
         var temp = Instantiate(Actionword7, spawnLocation, Quaternion.identity);
         yield return new WaitForSeconds(0.15f);
         //animate here
@@ -419,9 +401,7 @@ public class Dumpster : MonoBehaviour
     {
         int RandomNumberX = Random.Range(-2, 2);
         int RandomNumberY = Random.Range(-2, 2);
-        float dumpsterX = transform.position.x;
-        float dumpsterY = transform.position.y;
-        spawnLocation = new Vector2(dumpsterX + RandomNumberX, dumpsterY + RandomNumberY);
+        spawnLocation = new Vector2(transform.position.x + RandomNumberX, transform.position.y + RandomNumberY);
         var temp = Instantiate(Actionword8, spawnLocation, Quaternion.identity);
         yield return new WaitForSeconds(0.15f);
         //animate here
@@ -448,9 +428,7 @@ public class Dumpster : MonoBehaviour
     {
         int RandomNumberX = Random.Range(-2, 2);
         int RandomNumberY = Random.Range(-2, 2);
-        float dumpsterX = transform.position.x;
-        float dumpsterY = transform.position.y;
-        spawnLocation = new Vector2(dumpsterX + RandomNumberX, dumpsterY + RandomNumberY);
+        spawnLocation = new Vector2(transform.position.x + RandomNumberX, transform.position.y + RandomNumberY);
         var temp = Instantiate(Actionword9, spawnLocation, Quaternion.identity);
         yield return new WaitForSeconds(0.15f);
         //animate here
@@ -477,9 +455,7 @@ public class Dumpster : MonoBehaviour
     {
         int RandomNumberX = Random.Range(-2, 2);
         int RandomNumberY = Random.Range(-2, 2);
-        float dumpsterX = transform.position.x;
-        float dumpsterY = transform.position.y;
-        spawnLocation = new Vector2(dumpsterX + RandomNumberX, dumpsterY + RandomNumberY);
+        spawnLocation = new Vector2(transform.position.x + RandomNumberX, transform.position.y + RandomNumberY);
         var temp = Instantiate(Actionword10, spawnLocation, Quaternion.identity);
         yield return new WaitForSeconds(0.15f);
         //animate here
@@ -506,9 +482,7 @@ public class Dumpster : MonoBehaviour
     {
         int RandomNumberX = Random.Range(-2, 2);
         int RandomNumberY = Random.Range(-2, 2);
-        float dumpsterX = transform.position.x;
-        float dumpsterY = transform.position.y;
-        spawnLocation = new Vector2(dumpsterX + RandomNumberX, dumpsterY + RandomNumberY);
+        spawnLocation = new Vector2(transform.position.x + RandomNumberX, transform.position.y + RandomNumberY);
         var temp = Instantiate(Actionword11, spawnLocation, Quaternion.identity);
         yield return new WaitForSeconds(0.15f);
         //animate here
@@ -533,9 +507,7 @@ public class Dumpster : MonoBehaviour
 
     private IEnumerator SpawnActionWordSpecial1()
     {
-        float dumpsterX = transform.position.x;
-        float dumpsterY = transform.position.y;
-        spawnLocation = new Vector2(dumpsterX, dumpsterY + 3);
+        spawnLocation = new Vector2(transform.position.x, transform.position.y + 3);
         var temp = Instantiate(Actionwordspecial1, spawnLocation, Quaternion.identity);
         yield return new WaitForSeconds(0.3f);
         //animate here
@@ -560,9 +532,7 @@ public class Dumpster : MonoBehaviour
 
     private IEnumerator SpawnActionWordSpecial2()
     {
-        float dumpsterX = transform.position.x;
-        float dumpsterY = transform.position.y;
-        spawnLocation = new Vector2(dumpsterX, dumpsterY + 4);
+        spawnLocation = new Vector2(transform.position.x, transform.position.y + 4);
         var temp = Instantiate(Actionwordspecial2, spawnLocation, Quaternion.identity);
         yield return new WaitForSeconds(0.6f);
         //animate here
@@ -587,9 +557,7 @@ public class Dumpster : MonoBehaviour
 
     private IEnumerator SpawnActionWordSpecial3()
     {
-        float dumpsterX = transform.position.x;
-        float dumpsterY = transform.position.y;
-        spawnLocation = new Vector2(dumpsterX, dumpsterY + 5);
+        spawnLocation = new Vector2(transform.position.x, transform.position.y + 5);
         var temp = Instantiate(Actionwordspecial3, spawnLocation, Quaternion.identity);
         yield return new WaitForSeconds(1f);
         //animate here
@@ -623,22 +591,21 @@ public class Dumpster : MonoBehaviour
         //animate here
         Vector3 adjustmentPosition = new Vector3(0, 1.5f, 0);
         float currentTime = 0f;
-        float endTime = comboEndTime;
-        float speedMultiplier = 2.0f * (1 / endTime);
+        float speedMultiplier = 2.0f * (1 / comboEndTime);
         player = GameObject.Find("Player");
         do
         {
             if (spawnComboWord)
             {
                 spawnComboWord.transform.localPosition = Vector3.Lerp(player.transform.position,
-                    player.transform.position + adjustmentPosition, currentTime / endTime);
+                    player.transform.position + adjustmentPosition, currentTime / comboEndTime);
                 spawnComboWord.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1,
                     1 - Mathf.Lerp(0, 1, currentTime * speedMultiplier));
                 currentTime += Time.deltaTime;
             }
 
             yield return null;
-        } while (currentTime <= endTime);
+        } while (currentTime <= comboEndTime);
 
         Destroy(spawnComboWord);
     }

@@ -220,23 +220,20 @@ public class GameManager : MonoBehaviour
 		// Gets joystick object
 		joystick = GameObject.Find("Joystick");
 
-		// Set joystick position
-		string joyStickPosition = PlayerPrefs.GetString("controlPref");
-
 		// Left
-		if (joyStickPosition.Equals("left"))
+		if (controlPref.Equals("left"))
 		{
 			joystick.GetComponent<RectTransform>().anchoredPosition = leftPosition;
 		}
 
 		// Middle
-		if (joyStickPosition.Equals("middle"))
+		if (controlPref.Equals("middle"))
 		{
 			joystick.GetComponent<RectTransform>().anchoredPosition = middlePosition;
 		}
 
 		// Right
-		if (joyStickPosition.Equals("right"))
+		if (controlPref.Equals("right"))
 		{
 			joystick.GetComponent<RectTransform>().anchoredPosition = rightPosition;
 		}
@@ -393,8 +390,7 @@ public class GameManager : MonoBehaviour
 	public void CheckAndUpdateHighScore()
 	{
 		// Gets Current Scene
-		Scene CurrentScene = SceneManager.GetActiveScene();
-		string SceneName = CurrentScene.name;
+		string SceneName = SceneManager.GetActiveScene().name;
 
 		// Update the win menu Star display based on the current level star
 		UpdateResultStars();

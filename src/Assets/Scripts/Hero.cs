@@ -54,9 +54,7 @@ public class Hero : MonoBehaviour
 		yield return new WaitForSeconds(0.05f);
 
 		// Spawn conflict cloud at debris positon
-		float resultX = transform.position.x;
-        float resultY = transform.position.y;
-        location = new Vector2(resultX, resultY);
+		location = transform.position;
 
 		// Instantiates the conflict cloud
         Instantiate(ConflictCloud, location, Quaternion.identity);
@@ -71,9 +69,7 @@ public class Hero : MonoBehaviour
 		yield return new WaitForSeconds(3.5f);
 
 		// Spawn conflict cloud at debris positon
-		float resultX = transform.position.x;
-        float resultY = transform.position.y;
-        location = new Vector2(resultX, resultY);
+		location = transform.position;
 
 		if(SpawnCC)
 		{

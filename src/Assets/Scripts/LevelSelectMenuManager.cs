@@ -68,10 +68,6 @@ public class LevelSelectMenuManager : MonoBehaviour
 			AudioListener.volume = 1;
 		}
 
-		// Gets Current Scene
-		Scene CurrentScene = SceneManager.GetActiveScene();
-		string SceneName = CurrentScene.name;
-
 		// Handling for replay not showing no high score
 		HighScore1 = PlayerPrefs.GetInt("Level1ScorePref", 0);
 		HighScoreStars1 = PlayerPrefs.GetInt("Level1StarPref", 0);

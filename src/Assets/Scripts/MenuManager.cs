@@ -110,8 +110,7 @@ public class MenuManager : MonoBehaviour
 	void SetWinAndLoseScreens()
 	{
 		// Scene Check
-		Scene CurrentScene = SceneManager.GetActiveScene();
-		string SceneName = CurrentScene.name;
+		string SceneName = SceneManager.GetActiveScene().name;
 
 		// Scene name matches win screen or lose screen
 		// Lose Screen

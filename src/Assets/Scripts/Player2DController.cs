@@ -119,8 +119,7 @@ public class Player2DController : MonoBehaviour {
 		{
 			/* Rotate player. */
 			
-			Vector2 moveVectorClone = this.m_moveVector;
-			float goalDegree = Mathf.Atan2 (moveVectorClone.y, moveVectorClone.x) * 
+			float goalDegree = Mathf.Atan2 (m_moveVector.y, m_moveVector.x) * 
 				Mathf.Rad2Deg;
 			
 			/* Update facing degrees and rotate player. */
@@ -161,8 +160,7 @@ public class Player2DController : MonoBehaviour {
 		{
 			/* Rotate player. */
 			
-			Vector2 moveVectorClone = this.m_moveVector;
-			float goalDegree = Mathf.Atan2 (moveVectorClone.y, moveVectorClone.x) * 
+			float goalDegree = Mathf.Atan2 (m_moveVector.y, m_moveVector.x) * 
 				Mathf.Rad2Deg;
 			
 			/* Update facing degrees and rotate player. */
