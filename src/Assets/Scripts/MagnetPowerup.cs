@@ -73,15 +73,15 @@ public class MagnetPowerup : Powerup
         magnet.transform.localPosition = Vector2.zero;
 
         // add circle collider that is a trigger
-        CircleCollider2D circleCollider = magnet.AddComponent<CircleCollider2D>();
-        circleCollider.radius = magnetRadius; // radius of circle collider
-        circleCollider.isTrigger = true;
-        circleCollider.usedByEffector = true;
+        CircleCollider2D magnetCollider = magnet.AddComponent<CircleCollider2D>();
+        magnetCollider.radius = magnetRadius; // radius of circle collider
+        magnetCollider.isTrigger = true;
+        magnetCollider.usedByEffector = true;
 
         // add point effector
-        PointEffector2D pointPoller = magnet.AddComponent<PointEffector2D>();
+        PointEffector2D pointEffector = magnet.AddComponent<PointEffector2D>();
 
         // set point force using field variable
-        pointPoller.forceMagnitude = magnetStrength;
+        pointEffector.forceMagnitude = magnetStrength;
     }
 }
