@@ -1,4 +1,4 @@
-// The start: plays the engine's part for the game. It lays out the scene asked for (Level1
+// Plays the engine's part for the game. It lays out the scene asked for (Level1
 // when none is named), runs frames at a fixed step in game time, turns standard-input lines
 // into touches on the joystick, follows the game's own scene loads, and prints what the
 // screens show. Each input line is "X Y SECONDS" (hold the joystick tilted by X, Y, each

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The rules that the jobs rest on, related cases grouped.
+// The rules that the game's features rest on.
 public class RuleTests : GameTest
 {
     [Fact]

@@ -3,8 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// One short test a job of ../shared/jobs.md, through the example's layouts and input.
-public class JobTests : GameTest
+// One short test for each thing the game does, through the example's layouts and input.
+public class FeatureTests : GameTest
 {
     [Fact]
     public void JoystickTiltMovesAndTurnsThePlayerAndRaisesThePull()
